@@ -176,7 +176,7 @@ namespace PCyMemInstrucciones
             else if ( i == 6)
                 mn += "OPALU es 001 porque la operación a ejecutar es comparar (resta)" + br;
             else if (i == 4)
-                mn += "OPALU es 001 porque la operación a ejecutar es OR" + br;
+                mn += "OPALU es 011 porque la operación a ejecutar es OR" + br;
             else if (i == 7)
                 mn += "OPALU es XXX porque el resultado de la ALU no se almacena" + br;
             else

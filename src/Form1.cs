@@ -644,7 +644,7 @@ namespace PCyMemInstrucciones
             if (myappcontext != null && (e.KeyCode == Keys.F2))
             {
                 this.load();
-                textBoxPC.Text = "0x00000000";
+                textBoxPC.Text = "0x000000";
             }
         }
 

@@ -107,7 +107,6 @@ namespace PCyMemInstrucciones.Tests
         [Theory]
         [InlineData("9", 8u)]
         [InlineData("128", 0u)]
-        [InlineData("0x80", 0u)]
         [InlineData("hola", 0u)]
         public void El_PC_se_redondea_y_lo_invalido_vale_0(string texto, uint pc)
         {

@@ -11,8 +11,6 @@ namespace PCyMemInstrucciones
         [STAThread]
         static void Main()
         {
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
             Form1 f = new Form1();
             // F2 y F7 necesitan el contexto de la aplicación
             f.myappcontext = new ApplicationContext(f);

@@ -21,8 +21,8 @@ namespace PCyMemInstrucciones
         private int[] Opcodes = new int[] { 0, 8, 35, 43, 13, 15, 4, 2 };
         private int[] Subcodes = new int[] { 32, 34, 36, 37, 42,2,0, 3 };
         /// <summary>
-        /// Branch target per memory slot, in bytes. It is written by buildRandomInstr and read by
-        /// getFormato3 using PCVal / 4.
+        /// Branch target per memory slot, in bytes, written by buildRandomInstr. getFormato3
+        /// computes the same target from the BEQ immediate.
         /// </summary>
         private int[] BTB = new int[32];
         private Random rnd = new Random(DateTime.Now.Millisecond);
@@ -261,7 +261,7 @@ namespace PCyMemInstrucciones
                 int calc = BTB[i] - (i + 1);
                 cte = (calc < 0 ? (65536 + (calc)) : (BTB[i] - (i + 1)));
                 // BTB keeps the branch target as a byte address (slot 3 becomes 12). getFormato3
-                // later reads it back as the BEQ destination for this slot.
+                // reaches the same destination from the offset stored above.
                 BTB[i] *= 4;
             }
             return ((opc << 26) | (rv1 << 21) | (rv2 << 16) | cte);
@@ -412,9 +412,11 @@ namespace PCyMemInstrucciones
             {
                 MUX = 0;
                 imm*=4;
-                // For BEQ the destination is the BTB entry for the current slot, not a value
-                // computed from the immediate field.
-                destino_salto = (uint)(BTB[(int)PCVal / 4]);
+                // For BEQ the destination is PC+4 plus the signed immediate times 4, so a loaded
+                // program branches by its own offset. As for J, it is updated only inside memory.
+                int b = (int)PCVal + 4 + (short)INM10 * 4;
+                if (b >= 0 && b < 128)
+                    destino_salto = (uint)b;
                 return mn + "    $" + Convert.ToString(rs).PadLeft(2, '0') + "   $" + Convert.ToString(rt).PadLeft(2, '0') + "             " + "0x" + Convert.ToString(imm, 16).ToString().PadLeft(4, ' ');
             }
             return mn + "    $" + Convert.ToString(rs).PadLeft(2, '0') + "   $" + Convert.ToString(rt).PadLeft(2, '0') + "    " + Convert.ToString(imm).PadLeft(16,' ');
@@ -813,6 +815,7 @@ namespace PCyMemInstrucciones
             ori = new Point(mainL + mainW , abajocontrol(instruccion));
             des = new Point(this.Width - 20, ori.Y);
             g.DrawLine(negro, ori, des);
+            g.Dispose();
 
 
 

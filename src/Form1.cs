@@ -76,8 +76,7 @@ namespace PCyMemInstrucciones
         {
             // i follows the Instrucciones order. Every signal below is chosen by that index, so
             // reordering the array changes the explanations.
-            int i = 0;
-            i = comboBox1.SelectedIndex;
+            int i = comboBox1.SelectedIndex;
             string mn = "";
             string br = Environment.NewLine;
 
@@ -227,7 +226,7 @@ namespace PCyMemInstrucciones
         }
         private int buildRandomInstr(int i)
         {
-            int si = rnd.Next(8);
+            int si = rnd.Next(Opcodes.Length);
             int opc = Opcodes[si];
             // For J only the target field is filled. It is a word index 0..30 (Next(31) excludes
             // 31), which getFormato3 multiplies by 4.
@@ -245,13 +244,13 @@ namespace PCyMemInstrucciones
 
             if (opc == 0)
             {
-                int f = Subcodes[rnd.Next(8)];
+                int f = Subcodes[rnd.Next(Subcodes.Length)];
                 int Rd = rnd.Next(31);
                 return ((opc << 26) | (rv1 << 21) | (rv2 << 16) | (Rd << 11) | f);
             }
             // The immediate is 0..255, so it is always positive and never touches the opcode or
             // register bits.
-            int cte = (short)(rnd.Next(256)) ;
+            int cte = rnd.Next(256);
             if (si == 6)
             {
                 BTB[i] = rnd.Next(31);
@@ -259,7 +258,7 @@ namespace PCyMemInstrucciones
                 // minus (i + 1). A negative offset is stored as 16-bit two's complement: slot 10
                 // branching to slot 3 gives -8, stored as 65528 (0xFFF8).
                 int calc = BTB[i] - (i + 1);
-                cte = (calc < 0 ? (65536 + (calc)) : (BTB[i] - (i + 1)));
+                cte = calc < 0 ? 65536 + calc : calc;
                 // BTB keeps the branch target as a byte address (slot 3 becomes 12). getFormato3
                 // reaches the same destination from the offset stored above.
                 BTB[i] *= 4;
@@ -417,7 +416,7 @@ namespace PCyMemInstrucciones
                 int b = (int)PCVal + 4 + (short)INM10 * 4;
                 if (b >= 0 && b < 128)
                     destino_salto = (uint)b;
-                return mn + "    $" + Convert.ToString(rs).PadLeft(2, '0') + "   $" + Convert.ToString(rt).PadLeft(2, '0') + "             " + "0x" + Convert.ToString(imm, 16).ToString().PadLeft(4, ' ');
+                return mn + "    $" + Convert.ToString(rs).PadLeft(2, '0') + "   $" + Convert.ToString(rt).PadLeft(2, '0') + "             " + "0x" + Convert.ToString(imm, 16).PadLeft(4, ' ');
             }
             return mn + "    $" + Convert.ToString(rs).PadLeft(2, '0') + "   $" + Convert.ToString(rt).PadLeft(2, '0') + "    " + Convert.ToString(imm).PadLeft(16,' ');
         }
@@ -609,7 +608,7 @@ namespace PCyMemInstrucciones
         public bool OnlyHexInString(string test)
         {
             // The whole string must be hex digits; any other character or an empty string fails.
-            return System.Text.RegularExpressions.Regex.IsMatch(test, @"\A\b[0-9a-fA-F]+\b\Z");
+            return Regex.IsMatch(test, @"\A\b[0-9a-fA-F]+\b\Z");
         }
         private void load()
         {

@@ -58,9 +58,8 @@ namespace PCyMemInstrucciones
                                "01 1 0 X X XX X X 0 XXX"};
 
             float dx = G.MeasureString(Flags[0], fc).Width;
-            // 1024 / 32 - 9 is integer arithmetic and gives 23, the character count of each Flags
-            // row, so px is the width of one monospace column.
-            float px = dx / ((float)(1024 / 32 - 9));
+            // px is the width of one monospace column.
+            float px = dx / Flags[0].Length;
 
             // The row height comes from the font and replaces the initial 17.
             dy = (int)G.MeasureString(Flags[0], fc).Height - 3;

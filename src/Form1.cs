@@ -72,7 +72,7 @@ namespace PCyMemInstrucciones
         /// Método que genera la parte del tooltip con las señales de control
         /// </summary>
 
-        private void tootltipUC()
+        private void tooltipUC()
         {
             // i follows the Instrucciones order. Every signal below is chosen by that index, so
             // reordering the array changes the explanations.
@@ -208,7 +208,7 @@ namespace PCyMemInstrucciones
             for (int i=0;i< Instrucciones.Length; i++)
                 comboBox1.Items.Add(Instrucciones[i]);
 
-            // This gives tootltipUC a valid selection before the first Refresco.
+            // This gives tooltipUC a valid selection before the first Refresco.
             comboBox1.SelectedIndex = 1;
             pictureBox1.SendToBack();
             verde.EndCap= LineCap.ArrowAnchor;
@@ -437,7 +437,7 @@ namespace PCyMemInstrucciones
 
             UC.Visible = decode;
             flagZ.Text = flagZ.Checked ? "flag Z = 1" : "flag Z = 0";
-            tootltipUC();
+            tooltipUC();
             if (MIPS && numopcode == 6 && decode && flagZ.Checked)
             {
                 button1.BackColor = Color.LightCoral;

@@ -164,7 +164,7 @@ namespace PCyMemInstrucciones.Tests
                 Assert.True(C(f, "plusPC").Visible);
                 Click(f, "button2");
                 Assert.Equal((uint)((i + 1 + inm) * 4), f.PCVal);
-                // un BEQ cargado con F2 salta por su propio inmediato: de 0x08 a 0x7c
+                // un BEQ escrito en memoria como lo deja F2 salta por su propio inmediato: de 0x08 a 0x7c
                 Escribir(f, 2, "1000001C");
                 PonerPC(f, "8");
                 Assert.Contains("sería 0x7C", Ayuda(f, "instrucciondec2"));
